@@ -1,0 +1,69 @@
+#region Using Directives
+
+using System;
+using System.Threading;
+
+using Cyvovia.Comms;
+using Cyvovia.Message;
+using Cyvovia.SharedEnums;
+using Cyvovia.Utilities;
+using Stubs;
+#endregion // Using Directives
+
+namespace Example
+{
+	/// <summary>
+	/// Drives a heating run through DorveTec.Comms against the controller stand-in in stubs/.
+	/// </summary>
+	public static class Program
+	{
+		public static void Main()
+		{
+			TControllerStub Controller = new TControllerStub();
+			Controller.ContInfo.cName = "T95 Example Controller";
+			Controller.ContInfo.cSerial = "C-0001";
+			Controller.ContInfo.cFVer = "2.1";
+			Controller.ContInfo.Cable.cName = "Example 35mm Stage";
+			Controller.ContInfo.Cable.cSerial = "S-0042";
+			Controller.ContInfo.Cable.fMinLimit = -196f;
+			Controller.ContInfo.Cable.fMaxLimit = 350f;
+			Controller.ContInfo.Cable.fMaxRate = 30f;
+			Controller.MotSlot[2].Cable.fMaxDistance = 50f;
+			Controller.u16AxisSlot[(int)TMOTORAXES.X_MOTOR] = 2;
+			Controller.Running.fHeater1 = 24.5f;
+			Environment.SetEnvironmentVariable("CONTROLLER_ADDRESS", Controller.Start());
+
+			DorveTec.Comms Stage = new DorveTec.Comms();
+			Thread.Sleep(500);		// let the controller report its identity and status
+			Console.WriteLine("Controller: {0} (serial {1}, firmware {2})", Stage.GetControllerName(),
+							  Stage.GetControllerSerial(), Stage.GetControllerFirmwareVersion());
+			Console.WriteLine("Stage:      {0} (serial {1}), limit {2} to {3} C, X travel {4} mm",
+							  Stage.GetStageName(), Stage.GetStageSerial(),
+							  Stage.GetMinValue((uint)eVALUETYPE.u32Heater1LimitRW),
+							  Stage.GetMaxValue((uint)eVALUETYPE.u32Heater1LimitRW),
+							  Stage.GetMaxValue((uint)eVALUETYPE.u32XMotorLimitRW));
+
+			Stage.SetValue((uint)eVALUETYPE.u32Heater1RateRW, 10f);
+			Stage.SetValue((uint)eVALUETYPE.u32Heater1LimitRW, 120f);
+			Stage.StartHeating(true);
+			Thread.Sleep(300);
+			foreach(TMessage Msg in Controller.GetReceived())
+			{
+				TCommand Set = TStructBytes.FromBytes<TCommand>(Msg.u8Data);
+				Console.WriteLine("Controller received {0}:", (eCMDT95)Msg.u16Cmd);
+				for(int i = 0; Set.u16Cmd[i] != 0; i++)
+				{
+					Console.WriteLine("  {0} = {1}", Set.u16Cmd[i] >= (int)eCMDT95MULTI.CMDSTART ?
+									  ((eCMDT95MULTI)Set.u16Cmd[i]).ToString() : ((eCMDT95)Set.u16Cmd[i]).ToString(), Set.fValue[i]);
+				}
+			}
+			Console.WriteLine("Heater 1: {0} C", Stage.GetValue((uint)eVALUETYPE.u32Heater1TempR));
+
+			Stage.StartHeating(false);
+			Thread.Sleep(300);
+			TMessage[] Received = Controller.GetReceived();
+			Console.WriteLine("Controller received {0}", (eCMDT95)Received[Received.Length - 1].u16Cmd);
+			Controller.Stop();
+		}
+	}
+}
