@@ -541,10 +541,8 @@ namespace DorveTec
 
                 case eVALUETYPE.u32HoldTimeRW:
                     {
-                        // The result is in seconds: 999*3600 + 99*60 + 59 = 3602399. This is
-                        // larger than the 3599999 (999 h 59 min 59 s) that SetValue accepts for
-                        // hold time.
-                        return ((999 * 60 * 60) + (99 * 60) + 59); // 999 hours 99 mins 59 secs
+                        // The result is in seconds, the 3599999 that SetValue accepts.
+                        return ((999 * 60 * 60) + (59 * 60) + 59); // 999 hours 59 mins 59 secs
                     }
 
                 case eVALUETYPE.u32Heater1LnpSpeedR:
@@ -671,6 +669,11 @@ namespace DorveTec
                 case eVALUETYPE.u32TstPidKdRW:
                     {
                     	return(50.0f);
+                    }
+
+                case eVALUETYPE.u32TstForceLimitRW:
+                    {
+                        return (GetValue((uint)eVALUETYPE.u32TstForceGaugeR));   // the force gauge's range
                     }
 
                 case eVALUETYPE.u32VacMotorLimitRW:
@@ -901,7 +904,11 @@ namespace DorveTec
 
 			    case (uint)eVALUETYPE.u32TstForceGaugeR:
 	            {
-					// Indexes TstSlot with u16TstSlot without checking for 65535.
+					// With no tensile slot the gauge is unknown.
+					if(u16TstSlot == 65535)
+					{
+						return(0f);
+					}
 					switch(TstSlot[u16TstSlot].Cable.u32Ident)
 					{
 						case (uint)TTSENSOR_IDENT.TENSION_STAGE_20N_FORCE_GUAGE_ID:
@@ -1345,8 +1352,7 @@ namespace DorveTec
 
                 case (uint)eVALUETYPE.u32TstForceLimitRW:
                     {
-                        // GetMaxValue has no case for this type and returns 0, so this test
-                        // accepts only 0.
+                        // The maximum is the fitted force gauge's range.
                         if (GetMaxValue((uint)eVALUETYPE.u32TstForceLimitRW) < fValue || fValue < 0)
                         {
                             return false;
@@ -1394,8 +1400,7 @@ namespace DorveTec
 
                 case (uint)eVALUETYPE.u32TstPidKdRW:
                     {
-                        // Unlike Kp and Ki, a negative Kd is not rejected here.
-                        if (GetMaxValue((uint)eVALUETYPE.u32TstPidKdRW) < fValue)
+                        if (GetMaxValue((uint)eVALUETYPE.u32TstPidKdRW) < fValue || fValue < 0)
                         {
                             return false;
                         }
