@@ -34,7 +34,8 @@ namespace Example
 			Environment.SetEnvironmentVariable("CONTROLLER_ADDRESS", Controller.Start());
 
 			DorveTec.Comms Stage = new DorveTec.Comms();
-			Thread.Sleep(500);		// let the controller report its identity and status
+			// The identity comes as the link opens, the temperature with the first status.
+			SpinWait.SpinUntil(() => Stage.GetValue((uint)eVALUETYPE.u32Heater1TempR) != 0, 5000);
 			Console.WriteLine("Controller: {0} (serial {1}, firmware {2})", Stage.GetControllerName(),
 							  Stage.GetControllerSerial(), Stage.GetControllerFirmwareVersion());
 			Console.WriteLine("Stage:      {0} (serial {1}), limit {2} to {3} C, X travel {4} mm",
@@ -46,7 +47,7 @@ namespace Example
 			Stage.SetValue((uint)eVALUETYPE.u32Heater1RateRW, 10f);
 			Stage.SetValue((uint)eVALUETYPE.u32Heater1LimitRW, 120f);
 			Stage.StartHeating(true);
-			Thread.Sleep(300);
+			SpinWait.SpinUntil(() => Controller.GetReceived().Length == 1, 5000);
 			foreach(TMessage Msg in Controller.GetReceived())
 			{
 				TCommand Set = TStructBytes.FromBytes<TCommand>(Msg.u8Data);
@@ -60,7 +61,7 @@ namespace Example
 			Console.WriteLine("Heater 1: {0} C", Stage.GetValue((uint)eVALUETYPE.u32Heater1TempR));
 
 			Stage.StartHeating(false);
-			Thread.Sleep(300);
+			SpinWait.SpinUntil(() => Controller.GetReceived().Length == 2, 5000);
 			TMessage[] Received = Controller.GetReceived();
 			Console.WriteLine("Controller received {0}", (eCMDT95)Received[Received.Length - 1].u16Cmd);
 			Controller.Stop();

@@ -51,6 +51,7 @@ namespace Stubs
 		private List<TMessage> Received = new List<TMessage>();
 		private TcpListener Listener;
 		private TcpClient Client;
+		private volatile bool bStopped = false;
 
 		/// <summary>
 		/// Starts listening on a free port and answers its address (host:port).
@@ -65,9 +66,21 @@ namespace Stubs
 			return "127.0.0.1:" + ((IPEndPoint)Listener.LocalEndpoint).Port;
 		}
 
+		/// <summary>
+		/// Drops the link and serves no other. The port stays taken, so that a Comms still trying
+		/// to reach this controller never reaches a stand-in started later.
+		/// </summary>
 		public void Stop()
 		{
-			Listener.Stop();
+			bStopped = true;
+			Drop();
+		}
+
+		/// <summary>
+		/// Drops the link; the next connection is served as the first was.
+		/// </summary>
+		public void Drop()
+		{
 			if(Client != null)
 			{
 				Client.Close();
@@ -87,16 +100,9 @@ namespace Stubs
 
 		private void Serve()
 		{
-			while(true)
+			while(!bStopped)
 			{
-				try
-				{
-					Client = Listener.AcceptTcpClient();
-				}
-				catch(Exception)
-				{
-					return;		// stopped
-				}
+				Client = Listener.AcceptTcpClient();
 				try
 				{
 					Client.NoDelay = true;
@@ -133,7 +139,6 @@ namespace Stubs
 						}
 						u16SimStage = Msg.u16Param1;
 						Send(Link, eCMDGETINFOT95.CMDGETSTAGEGROUP, u16SimStage != (ushort)eSTAGEGROUP.NONE ? u16SimStage : u16StageGroup, 0, null);
-						Send(Link, eCMDGETINFOT95.CMDGETT95INFO2, 0, 0, Running);
 						Send(Link, eCMDGETINFOT95.CMDGETRHINFO1, 0, 0, RhUnit);
 						Send(Link, eCMDGETINFOT95.CMDGETT95INFO3, (ushort)eSTAGEGROUP.CORSTAGE, 0, CorStage);
 						Send(Link, eCMDGETINFOT95.CMDGETT95INFO3, (ushort)eSTAGEGROUP.VACSTAGE, 0, VacStage);
@@ -142,6 +147,8 @@ namespace Stubs
 						Send(Link, eCMDGETINFOT95.CMDGETT95INFO3, (ushort)eSTAGEGROUP.DSCSTAGE, 0, DscStage);
 						Send(Link, eCMDGETINFOT95.CMDGETT95INFO3, (ushort)eSTAGEGROUP.TSTSTAGE, 0, TstStage);
 						Send(Link, eCMDGETINFOT95.CMDGETT95INFO3, (ushort)eSTAGEGROUP.MDSSTAGE, 0, MdsStage);
+						// Running goes last: a caller that sees its values has the whole answer.
+						Send(Link, eCMDGETINFOT95.CMDGETT95INFO2, 0, 0, Running);
 					}
 				}
 				catch(Exception)

@@ -88,10 +88,11 @@ namespace Cyvovia.Comms
 		/// <summary>
 		/// Connects, writes each queued message in order and asks for the status whenever the queue
 		/// has been idle for 100 ms. Connects again whenever the controller does not answer or the
-		/// link drops.
+		/// link drops; a message that could not be written is written first then.
 		/// </summary>
 		private void RunLink(string cAddress)
 		{
+			TMessage Msg = null;
 			while(true)
 			{
 				try
@@ -106,12 +107,12 @@ namespace Cyvovia.Comms
 						ReadThread.Start();
 						while(true)
 						{
-							TMessage Msg;
-							if(!MessageQueue.TryTake(out Msg, 100))
+							if(Msg == null && !MessageQueue.TryTake(out Msg, 100))
 							{
 								Msg = new TMessage((ushort)eCMDGETINFOT95.CMDGETINFO95, (ushort)u32SimWhichStage, 0, new byte[0]);
 							}
 							Msg.Write(Link);
+							Msg = null;
 						}
 					}
 				}
