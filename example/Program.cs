@@ -4,9 +4,7 @@ using System;
 using System.Threading;
 
 using Cyvovia.Comms;
-using Cyvovia.Message;
 using Cyvovia.SharedEnums;
-using Cyvovia.Utilities;
 using Stubs;
 #endregion // Using Directives
 
@@ -48,22 +46,12 @@ namespace Example
 			Stage.SetValue((uint)eVALUETYPE.u32Heater1LimitRW, 120f);
 			Stage.StartHeating(true);
 			SpinWait.SpinUntil(() => Controller.GetReceived().Length == 1, 5000);
-			foreach(TMessage Msg in Controller.GetReceived())
-			{
-				TCommand Set = TStructBytes.FromBytes<TCommand>(Msg.u8Data);
-				Console.WriteLine("Controller received {0}:", (eCMDT95)Msg.u16Cmd);
-				for(int i = 0; Set.u16Cmd[i] != 0; i++)
-				{
-					Console.WriteLine("  {0} = {1}", Set.u16Cmd[i] >= (int)eCMDT95MULTI.CMDSTART ?
-									  ((eCMDT95MULTI)Set.u16Cmd[i]).ToString() : ((eCMDT95)Set.u16Cmd[i]).ToString(), Set.fValue[i]);
-				}
-			}
+			Console.WriteLine("Controller received {0}", TControllerStub.Render(Controller.GetReceived()[0]));
 			Console.WriteLine("Heater 1: {0} C", Stage.GetValue((uint)eVALUETYPE.u32Heater1TempR));
 
 			Stage.StartHeating(false);
 			SpinWait.SpinUntil(() => Controller.GetReceived().Length == 2, 5000);
-			TMessage[] Received = Controller.GetReceived();
-			Console.WriteLine("Controller received {0}", (eCMDT95)Received[Received.Length - 1].u16Cmd);
+			Console.WriteLine("Controller received {0}", TControllerStub.Render(Controller.GetReceived()[1]));
 			Controller.Stop();
 		}
 	}

@@ -6,6 +6,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -96,6 +97,26 @@ namespace Stubs
 			{
 				return Received.ToArray();
 			}
+		}
+
+		/// <summary>
+		/// A received message as text: a command set as "CMDMULT" and its entries up to the
+		/// terminator, NAME=value; any other message as its command and params.
+		/// </summary>
+		public static string Render(TMessage Msg)
+		{
+			if(Msg.u16Cmd != (ushort)eCMDT95.CMDMULT)
+			{
+				return String.Format("{0} {1} {2}", (eCMDT95)Msg.u16Cmd, Msg.u16Param1, Msg.u16Param2);
+			}
+			TCommand Set = TStructBytes.FromBytes<TCommand>(Msg.u8Data);
+			string cText = "CMDMULT";
+			for(int i = 0; Set.u16Cmd[i] != 0; i++)
+			{
+				cText += " " + (Set.u16Cmd[i] >= (int)eCMDT95MULTI.CMDSTART ? ((eCMDT95MULTI)Set.u16Cmd[i]).ToString() : ((eCMDT95)Set.u16Cmd[i]).ToString())
+					   + "=" + Set.fValue[i].ToString(CultureInfo.InvariantCulture);
+			}
+			return cText;
 		}
 
 		private void Serve()

@@ -1,12 +1,8 @@
 using System;
-using System.Globalization;
 using System.Linq;
 using System.Threading;
 
-using Cyvovia.Comms;
-using Cyvovia.Message;
 using Cyvovia.SharedEnums;
-using Cyvovia.Utilities;
 using Stubs;
 using Xunit;
 
@@ -61,31 +57,11 @@ namespace DorveTec.Tests
 			Stage.SetLnpSpeed(++u32Mark);
 			string cMark = "CMDMULT CMDLNPSPEED=" + u32Mark;
 			string[] cSent = null;
-			Assert.True(SpinWait.SpinUntil(() => (cSent = Controller.GetReceived().Select(Render).ToArray()).Contains(cMark), 5000));
+			Assert.True(SpinWait.SpinUntil(() => (cSent = Controller.GetReceived().Select(TControllerStub.Render).ToArray()).Contains(cMark), 5000));
 			int iMark = Array.IndexOf(cSent, cMark);
 			cSent = cSent.Skip(iSeen).Take(iMark - iSeen).ToArray();
 			iSeen = iMark + 1;
 			return cSent;
-		}
-
-		/// <summary>
-		/// A command set as "CMDMULT" and its entries up to the terminator, NAME=value; any other
-		/// message as its command and params.
-		/// </summary>
-		private static string Render(TMessage Msg)
-		{
-			if(Msg.u16Cmd != (ushort)eCMDT95.CMDMULT)
-			{
-				return String.Format("{0} {1} {2}", (eCMDT95)Msg.u16Cmd, Msg.u16Param1, Msg.u16Param2);
-			}
-			TCommand Set = TStructBytes.FromBytes<TCommand>(Msg.u8Data);
-			string cText = "CMDMULT";
-			for(int i = 0; Set.u16Cmd[i] != 0; i++)
-			{
-				cText += " " + (Set.u16Cmd[i] >= (int)eCMDT95MULTI.CMDSTART ? ((eCMDT95MULTI)Set.u16Cmd[i]).ToString() : ((eCMDT95)Set.u16Cmd[i]).ToString())
-					   + "=" + Set.fValue[i].ToString(CultureInfo.InvariantCulture);
-			}
-			return cText;
 		}
 
 		internal void SetStageGroup(eSTAGEGROUP eGroup)
