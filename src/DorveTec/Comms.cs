@@ -100,7 +100,7 @@ namespace DorveTec
 			Command.u16Cmd[1] = 0;							//	pad the end of the commad
 
 			SendCommand((UInt16)TCommands.u16CommandSetCmd,			//	Send command into the dll message queue
-							(ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+							(ushort)Marshal.SizeOf(Command), 0, 0, Command);
 			return true;
 		}
 
@@ -130,7 +130,7 @@ namespace DorveTec
 					Command.u16Cmd[3] = 0;							// Make sure check commands work even without this command, ie simtest
 					
 					SendCommand((UInt16)TCommands.u16CommandSetCmd,	// Send start command into the dll message queue
-							(ushort)Marshal.SizeOf((object)Command), 0, 0, Command);    
+							(ushort)Marshal.SizeOf(Command), 0, 0, Command);    
 				}
 			}
 			return true;
@@ -199,7 +199,7 @@ namespace DorveTec
 				// Reached only by the X and Y cases. Z and unknown axes return before anything is
 				// queued.
 				SendCommand((UInt16)TCommands.u16CommandSetCmd,			//	Send command into the dll message queue
-							(ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+							(ushort)Marshal.SizeOf(Command), 0, 0, Command);
 			}
 			else
 			{
@@ -223,8 +223,8 @@ namespace DorveTec
 
 						Command.u16Cmd[3] = 0; 
 
-						SendCommand((ushort)(TCommands.u16CommandSetCmd),			//	Send command into the dll message queue
-								(ushort)(Marshal.SizeOf((object)Command)), 0, 0, 
+						SendCommand((ushort)TCommands.u16CommandSetCmd,			//	Send command into the dll message queue
+								(ushort)Marshal.SizeOf(Command), 0, 0, 
 								Command);
 
 					}else							//Force mode
@@ -232,8 +232,8 @@ namespace DorveTec
 						Command.u16Cmd[0] = (ushort)TCommands.u16TstForceModeStartCmd;		// Force
 						Command.fValue[0] = fTstForceLimit;						
 						Command.u16Cmd[1] = 0;
-						SendCommand((ushort)(TCommands.u16CommandSetCmd),			//	Send command into the dll message queue
-								(ushort)Marshal.SizeOf((object)Command), 0, 0, 
+						SendCommand((ushort)TCommands.u16CommandSetCmd,			//	Send command into the dll message queue
+								(ushort)Marshal.SizeOf(Command), 0, 0, 
 								Command);
 				
 					}
@@ -243,7 +243,7 @@ namespace DorveTec
 					Command.u16Cmd[0] = (ushort)TCommands.u16WriteTstStopCmd;		
 					Command.u16Cmd[1] = 0;
 					SendCommand((ushort)TCommands.u16CommandSetCmd,			//	Send command into the dll message queue
-									(ushort)Marshal.SizeOf((object)Command), 0, 0, 
+									(ushort)Marshal.SizeOf(Command), 0, 0, 
 									Command);
 				
 				}
@@ -272,7 +272,7 @@ namespace DorveTec
 			// Terminator after the two entries.
 			Command.u16Cmd[2] = 0;					// end the command
 			SendCommand((UInt16)TCommands.u16CommandSetCmd,			//	Send command into the dll message queue
-							(ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+							(ushort)Marshal.SizeOf(Command), 0, 0, Command);
 			
 			return true;
 		}
@@ -417,7 +417,7 @@ namespace DorveTec
 		/// <returns>the minimum value, 0 for value types without a minimum</returns>
 		public float GetMinValue( uint u32ValueType )
 		{
-            switch ((eVALUETYPE)(u32ValueType))
+            switch ((eVALUETYPE)u32ValueType)
             {
                 case eVALUETYPE.u32Heater1RateRW:
                     {
@@ -796,8 +796,7 @@ namespace DorveTec
                 
                 case (uint)eVALUETYPE.u32Heater1PowerR:
                 {
-                    // fPwm is cast to float for the return.
-                    return((float)Running.fPwm);
+                    return(Running.fPwm);
                 }
                             
                 case (uint)eVALUETYPE.u32Heater1LnpSpeedR:
@@ -889,7 +888,7 @@ namespace DorveTec
 
 			    case (uint)eVALUETYPE.u32TstPidKpRW:
 			    {
-					return((float)fTstKp);
+					return(fTstKp);
 				}
 
 			    case (uint)eVALUETYPE.u32TstPidKiRW:
@@ -1241,7 +1240,7 @@ namespace DorveTec
                             Command.fValue[0] = fValue;
                             Command.u16Cmd[1] = 0;
                             SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                        (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                        (ushort)Marshal.SizeOf(Command), 0, 0, Command);
 
                         }
                     }
@@ -1260,7 +1259,7 @@ namespace DorveTec
                             Command.fValue[0] = fValue;
                             Command.u16Cmd[1] = 0;
                             SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                        (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                        (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         }
                     }
                     break;
@@ -1279,7 +1278,7 @@ namespace DorveTec
                         Command.fValue[0] = fValue;
                         Command.u16Cmd[1] = 0;
                         SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                    (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                    (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                     }
                     break;
 
@@ -1303,7 +1302,7 @@ namespace DorveTec
                             Command.fValue[1] = fValue;
                             Command.u16Cmd[2] = 0;
                             SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                        (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                        (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         }
                         fXPosn = fValue;
                     }
@@ -1325,7 +1324,7 @@ namespace DorveTec
                             Command.fValue[1] = fValue;
                             Command.u16Cmd[2] = 0;
                             SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                        (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                        (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         }
                         fYPosn = fValue;
                     }
@@ -1344,7 +1343,7 @@ namespace DorveTec
                             Command.fValue[1] = fValue;
                             Command.u16Cmd[2] = 0;
                             SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                        (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                        (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         }
                         fXPosn = fValue;
                     }
@@ -1357,11 +1356,11 @@ namespace DorveTec
                         {
                             return false;
                         }
-                        Command.u16Cmd[0] = (ushort)(TCommands.u16WriteTstForceLimitCmd);
+                        Command.u16Cmd[0] = (ushort)TCommands.u16WriteTstForceLimitCmd;
                         Command.fValue[0] = fValue;
                         Command.u16Cmd[1] = 0;
                         SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                    (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                    (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         fTstForceLimit = fValue;
                     }
                     break;
@@ -1377,7 +1376,7 @@ namespace DorveTec
                         Command.fValue[0] = fValue;
                         Command.u16Cmd[1] = 0;
                         SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                    (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                    (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         fTstKp = fValue;
                     }
                     break;
@@ -1393,7 +1392,7 @@ namespace DorveTec
                         Command.fValue[0] = fValue;
                         Command.u16Cmd[1] = 0;
                         SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                    (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                    (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         fTstKi = fValue;
                     }
                     break;
@@ -1409,7 +1408,7 @@ namespace DorveTec
                         Command.fValue[0] = fValue;
                         Command.u16Cmd[1] = 0;
                         SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                    (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                    (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         fTstKd = fValue;
                     }
                     break;
@@ -1424,7 +1423,7 @@ namespace DorveTec
                         Command.fValue[0] = fValue;
                         Command.u16Cmd[1] = 0;
                         SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                    (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                    (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         fXVel = fValue;
                     }
                     break;
@@ -1439,7 +1438,7 @@ namespace DorveTec
                         Command.fValue[0] = fValue;
                         Command.u16Cmd[1] = 0;
                         SendCommand((UInt16)TCommands.u16CommandSetCmd,
-                                    (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                    (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         fYVel = fValue;
                     }
                     break;
@@ -1454,7 +1453,7 @@ namespace DorveTec
                         Command.fValue[0] = fValue;
                         Command.u16Cmd[1] = 0;
                         SendCommand((ushort)TCommands.u16CommandSetCmd,
-                                    (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                    (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         // The test stage shares fXVel with the X motor, so setting one changes the
                         // speed later used by the other.
                         fXVel = fValue;
@@ -1473,7 +1472,7 @@ namespace DorveTec
                         Command.fValue[0] = fValue;
                         Command.u16Cmd[1] = 0;
                         SendCommand((ushort)TCommands.u16CommandSetCmd,
-                                    (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                    (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                     }
                     break;
 
@@ -1497,7 +1496,7 @@ namespace DorveTec
                         Command.fValue[0] = fValue;
                         Command.u16Cmd[1] = 0;
                         SendCommand((ushort)TCommands.u16CommandSetCmd,
-                                    (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                    (ushort)Marshal.SizeOf(Command), 0, 0, Command);
 
                     }
                     break;
@@ -1655,7 +1654,7 @@ namespace DorveTec
                             Command.fValue[0] = fValue;
                             Command.u16Cmd[1] = 0;
                             SendCommand((ushort)TCommands.u16CommandSetCmd,
-                                        (ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+                                        (ushort)Marshal.SizeOf(Command), 0, 0, Command);
                         }
                         else return false;
                     }
@@ -1689,7 +1688,7 @@ namespace DorveTec
 				// at least PARALLAX_CHANNELS + 1 entries.
 				Command.u16Cmd[(uint)TLimit.PARALLAX_CHANNELS] = 0;	// mandatory last entry to mark end of command
 				SendCommand((ushort)TCommands.u16CommandSetCmd,		// Send command into the dll message queue
-								(ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+								(ushort)Marshal.SizeOf(Command), 0, 0, Command);
 				return true;
 			}
 			return false;	
@@ -1786,17 +1785,17 @@ namespace DorveTec
 			}
 			Command.u16Cmd[1] = 0;
 			SendCommand((UInt16)TCommands.u16CommandSetCmd,			//	Send command into the dll message queue
-							(ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+							(ushort)Marshal.SizeOf(Command), 0, 0, Command);
 			return true;
 		}
 		public bool SetLnpSpeed( UInt32 u32Speed )
 		{
 			// Speed is sent through the same command as the mode, with the speed as its value.
 			Command.u16Cmd[0] = (int)TCommands.u16LnpModeCmd;
-			Command.fValue[0] = (float)u32Speed;
+			Command.fValue[0] = u32Speed;
 			Command.u16Cmd[1] = 0;
 			SendCommand((UInt16)TCommands.u16CommandSetCmd,			//	Send command into the dll message queue
-							(ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+							(ushort)Marshal.SizeOf(Command), 0, 0, Command);
 			return true;
 		}
 
@@ -1855,7 +1854,7 @@ namespace DorveTec
 			Command.u16Cmd[0] = (ushort)TCommands.u16WriteRhDesiccantCmd;
 			Command.u16Cmd[1] = 0;
 			SendCommand((UInt16)TCommands.u16CommandSetCmd,			//	Send command into the dll message queue
-							(ushort)Marshal.SizeOf((object)Command), 0, 0, Command);
+							(ushort)Marshal.SizeOf(Command), 0, 0, Command);
 			return true;
 
 		}
