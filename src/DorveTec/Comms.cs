@@ -66,7 +66,7 @@ namespace DorveTec
         /// holds reference n and index n+7 (8-12) holds the matching actual value. Indexes 0, 6, 7
         /// and 13 are only ever copied through.
         /// </summary>
-        internal static float[] fSampleCals = new float[14];
+        internal static float[] fSampleCals = new float[(int)TLimit.PARALLAX_CHANNELS];
 
         public Comms()
         {
